@@ -77,7 +77,8 @@ namespace Selvivex.Concentration
 			this.BackColor = Color.White;
 			this.Controls.Add(_countDownControl);
 			this.Controls.Add(_coveredPicture);
-			
+			// StartGame runs before the page is first shown and needs the window handle.
+			CreateHandle();
 		}
 
 		/// <summary>

@@ -1,0 +1,103 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using NUnit.Framework;
+
+namespace Selvivex.Concentration.Tests
+{
+	/// <summary>
+	/// Drives the program as a player would: the main window, its Start button, the tiles' clicks.
+	/// Each test gets an empty registry folder and no score files.
+	/// </summary>
+	public class Game
+	{
+		protected Concentration Main;
+		protected GamePage Page;
+
+		protected static string ExeFolder
+		{
+			get{return Path.GetDirectoryName(typeof(Concentration).Assembly.Location);}
+		}
+
+		[SetUp]
+		public void CleanMachine()
+		{
+			foreach (string file in new[] {"HighScores.dat", "HighScores.bak"})
+			{
+				File.Delete(Path.Combine(ExeFolder, file));
+			}
+			using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Selvivex", true))
+			{
+				if (key != null) key.DeleteSubKeyTree("Concentration", false);
+			}
+		}
+
+		[TearDown]
+		public void CloseWindows()
+		{
+			if (Page != null)
+			{
+				CountDownControl countDown = Get<CountDownControl>(Page, "_countDownControl");
+				countDown.EndThread();
+				// The countdown's last update is invoked on this thread.
+				while (Get<bool>(countDown, "_threadStarted")) Application.DoEvents();
+				Page.Hide();
+			}
+			if (Main != null) Main.Dispose();
+			Main = null;
+			Page = null;
+		}
+
+		protected void Start()
+		{
+			Main = new Concentration();
+			Main.Show();
+			Main.Controls.OfType<Button>().Single().PerformClick();
+			Page = Get<GamePage>(Main, "_gamePage");
+			Application.DoEvents();
+		}
+
+		protected Tile[] Tiles
+		{
+			get{return Page.Controls.OfType<CoveredPicture>().Single().Controls.OfType<Tile>().ToArray();}
+		}
+
+		protected static void Click(Control control)
+		{
+			control.GetType().GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(control, new object[] {EventArgs.Empty});
+		}
+
+		protected static bool FaceUp(Tile tile)
+		{
+			return Get<bool>(tile, "_uncovered");
+		}
+
+		protected string Score
+		{
+			get{return Get<Label>(Page, "_score").Text;}
+		}
+
+		protected static T Get<T>(object owner, string field)
+		{
+			return (T) owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+		}
+	}
+
+	[SetUpFixture]
+	public class TemporaryRegistry
+	{
+		/// <summary>
+		/// Mono keeps LocalMachine in files; the tests keep theirs in a folder of their own.
+		/// </summary>
+		[OneTimeSetUp]
+		public void PointRegistryAtTemporaryFolder()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "concentration-tests-registry");
+			Directory.CreateDirectory(folder);
+			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", folder);
+		}
+	}
+}

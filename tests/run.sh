@@ -1,0 +1,7 @@
+#!/usr/bin/env bash
+# Builds the program and its tests, then runs the tests under Mono with a virtual display.
+set -eu
+cd "$(dirname "$0")/.."
+dotnet build tests/Concentration.Tests -nologo -v quiet
+runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/nunit.consolerunner/3.16.3/tools/nunit3-console.exe"
+xvfb-run -a mono "$runner" tests/Concentration.Tests/bin/Debug/net48/Concentration.Tests.dll --noresult --inprocess
