@@ -61,6 +61,7 @@ namespace Selvivex.Concentration
 			_easyHighScore.Location = new Point(59, 105);
 			_easyHighScore.Size = new Size(122, 85);
 			this.Controls.Add(_easyHighScore);
+			ShowDifficultyHighScore();
 
 			// ---------------
 			// Create the game page
@@ -68,9 +69,9 @@ namespace Selvivex.Concentration
 
 			_gamePage = new GamePage(this, _easyHighScore, _imageCollection, _soundCollection);
 			_gamePage.Location = new Point(0, 0);
-			// The extra 80 pixels of height leave room for the timer and score row above the
-			// picture.
-			_gamePage.Size = new Size(Constants.GameInfo.PictureWidth, Constants.GameInfo.PictureHeight + 80);
+			// The client area is the handheld's screen; the extra 80 pixels of height leave room
+			// for the timer and score row above the picture.
+			_gamePage.ClientSize = new Size(Constants.GameInfo.PictureWidth, Constants.GameInfo.PictureHeight + 80);
 		}
 
 		/// <summary>
@@ -244,6 +245,8 @@ namespace Selvivex.Concentration
 			// sees the previous game's board.
 			_gamePage.StartGame();
 			_gamePage.Show();
+			// The page's OnLoad hides this window only the first time the page is shown.
+			Hide();
 		}
 		
 		/// <summary>

@@ -91,6 +91,8 @@ namespace Selvivex.Concentration
 			_totalScore = 0;
 			// Cleared so that the first tile clicked in the new game starts the clock again.
 			_countDownStarted = false;
+			// A tile left face up by an abandoned game must not pair with the new game's first click.
+			_tile1 = null;
 
 			_score.Text = "0";
 			timerLabel.Show();
@@ -239,9 +241,17 @@ namespace Selvivex.Concentration
 		/// </summary>
 		protected override void OnClosing(CancelEventArgs e)
 		{
-			// Closing is always cancelled; the page is only ever hidden so it can be reused by the
-			// next StartGame.
+			// A hidden page is closed only by Application.Exit, which must go through.
+			if(false == Visible)
+			{
+				return;
+			}
+			// Closing a shown page is always cancelled; the page is only ever hidden so it can be
+			// reused by the next StartGame.
 			e.Cancel = true;
+			// Under Mono the message boxes below do not deactivate the page, so the countdown is
+			// stopped here as OnDeactivate would; the next tile click resumes it.
+			_countDownControl.EndThread();
 
 			if(true == _needToShowHighScore) 
 			{
@@ -460,6 +470,7 @@ namespace Selvivex.Concentration
 
 				// Add new high score.
 				_highScoreControl.AddNewHighScore(dialog.Name, finalScore);
+				dialog.Dispose();
 			}
 			else 
 			{

@@ -45,9 +45,9 @@ namespace Selvivex.Concentration
 			_titleFont = new Font(System.Drawing.FontFamily.GenericSansSerif, 14, FontStyle.Bold);
 			_scoresFont = new Font(System.Drawing.FontFamily.GenericSansSerif, 10, FontStyle.Regular);
 			_brush = new SolidBrush(this.ForeColor);
-			// CodeBase gives the assembly's location, so both score files sit in the executable's
+			// Location is the assembly's file path, so both score files sit in the executable's
 			// folder.
-			System.String path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);	
+			System.String path = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);	
 			_highScore = 0;
 			_lowHighScore = 0;
 			_highScoreFileNamePath = System.IO.Path.Combine(path, _highScoreFileName);

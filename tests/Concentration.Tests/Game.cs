@@ -15,6 +15,7 @@ namespace Selvivex.Concentration.Tests
 	{
 		protected Concentration Main;
 		protected GamePage Page;
+		private EventHandler _answer;
 
 		protected static string ExeFolder
 		{
@@ -37,17 +38,28 @@ namespace Selvivex.Concentration.Tests
 		[TearDown]
 		public void CloseWindows()
 		{
+			Application.Idle -= _answer;
 			if (Page != null)
 			{
-				CountDownControl countDown = Get<CountDownControl>(Page, "_countDownControl");
-				countDown.EndThread();
-				// The countdown's last update is invoked on this thread.
-				while (Get<bool>(countDown, "_threadStarted")) Application.DoEvents();
+				Get<CountDownControl>(Page, "_countDownControl").EndThread();
+				ClockStops();
 				Page.Hide();
 			}
 			if (Main != null) Main.Dispose();
 			Main = null;
 			Page = null;
+		}
+
+		/// <summary>
+		/// Waits up to two seconds for the countdown thread to end; its last update is invoked on
+		/// this thread.
+		/// </summary>
+		protected bool ClockStops()
+		{
+			CountDownControl countDown = Get<CountDownControl>(Page, "_countDownControl");
+			DateTime end = DateTime.Now.AddSeconds(2);
+			while (Get<bool>(countDown, "_threadStarted") && DateTime.Now < end) Application.DoEvents();
+			return !Get<bool>(countDown, "_threadStarted");
 		}
 
 		protected void Start()
@@ -57,6 +69,43 @@ namespace Selvivex.Concentration.Tests
 			Main.Controls.OfType<Button>().Single().PerformClick();
 			Page = Get<GamePage>(Main, "_gamePage");
 			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// Clicks every pair in turn, which finishes the game.
+		/// </summary>
+		protected void PlayToEnd()
+		{
+			foreach (IGrouping<ImageCollection.Image, Tile> pair in Tiles.GroupBy(tile => tile.Value).ToList())
+			{
+				foreach (Tile tile in pair) Click(tile);
+			}
+		}
+
+		/// <summary>
+		/// Answers the next modal window, once it is shown, as if its button was pressed; returns
+		/// its title and what it said.
+		/// </summary>
+		protected Func<string> Answer(DialogResult result, Action<Form> before = null)
+		{
+			string said = null;
+			EventHandler answer = null;
+			_answer = answer = delegate
+			{
+				Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Modal && form.Visible);
+				if (box == null) return;
+				Application.Idle -= answer;
+				said = box.Text + "\n" + string.Join("\n", box.Controls.Cast<Control>().Select(control => control.Text));
+				if (before != null) before(box);
+				box.DialogResult = result;
+			};
+			Application.Idle += answer;
+			return () => said;
+		}
+
+		protected static void Choose(object owner, string menuItem)
+		{
+			Get<MenuItem>(owner, menuItem).PerformClick();
 		}
 
 		protected Tile[] Tiles
