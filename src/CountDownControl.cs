@@ -71,8 +71,8 @@ namespace Selvivex.Concentration
 		{
 			if(true == _threadStarted)
 			{
-				// Only signals the running thread; _timeLeft is set back at once, so the loop may
-				// still run one more decrement before it stops.
+				// Only signals the running thread; _timeLeft is set back at once, and the loop
+				// stops without another decrement.
 				_endThread = true;
 			}
 			_timeLeft = _countDownStartValue;
@@ -122,6 +122,12 @@ namespace Selvivex.Concentration
 				// we do not use so much CPU power.
 				Thread.Sleep(100);
 
+				// A stop, Reset or Dispose during the sleep ends the loop before this tick can
+				// overwrite the time or update a disposed label.
+				if(true == _endThread)
+				{
+					break;
+				}
 				DecrementCountDown();
 
 				// This needs to be done on the main thread, otherwise
@@ -129,7 +135,11 @@ namespace Selvivex.Concentration
 				this.Invoke(_updateTimerHandler);
 			}
 
-			this.Invoke(_updateTimerHandler);
+			// After Dispose the label has no handle left to invoke on.
+			if(false == IsDisposed)
+			{
+				this.Invoke(_updateTimerHandler);
+			}
 			// The started flag is cleared only after the final Invoke, so a Start call during that
 			// Invoke is ignored.
 			_threadStarted = false;
@@ -174,10 +184,10 @@ namespace Selvivex.Concentration
 			}
 			else 
 			{
-				// The current tick count is out of sync with the
-				// start tick count.
+				// The tick count wrapped from int.MaxValue to int.MinValue; the unchecked
+				// difference is still the elapsed time.
 				elapsedTicks 
-					= int.MaxValue - (_startTickCount - currentTickCount);
+					= unchecked(currentTickCount - _startTickCount);
 			}
 			return elapsedTicks;
 		}

@@ -195,11 +195,11 @@ namespace Selvivex.Concentration
 		#endregion
 
 		/// <summary>
-		/// The explicit interface Dispose is empty, so a call through IDisposable releases nothing,
-		/// while a call through the class reaches the override.
+		/// A call through IDisposable goes the same way as one through the class, to the override.
 		/// </summary>
 		void IDisposable.Dispose()
 		{
+			Dispose();
 		}
 
 

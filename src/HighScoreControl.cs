@@ -149,7 +149,14 @@ namespace Selvivex.Concentration
 					// we have elements to add in...
 					foreach (XmlNode aNode in nl)
 					{
-						_highScoreArray.Add(new HighScoreArrayEntry(aNode.Attributes[@"Name"].Value, int.Parse(aNode.Attributes[@"Score"].Value, CultureInfo.InvariantCulture)));
+						try
+						{
+							_highScoreArray.Add(new HighScoreArrayEntry(aNode.Attributes[@"Name"].Value, int.Parse(aNode.Attributes[@"Score"].Value, CultureInfo.InvariantCulture)));
+						}
+						catch (Exception)
+						{
+							// an entry without a Name or a whole-number Score is skipped, the rest still loads.
+						}
 					}
 
 					// Sorting and trimming here cap a hand-edited or oversized file at
@@ -288,6 +295,12 @@ namespace Selvivex.Concentration
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
+			if (disposing)
+			{
+				_titleFont.Dispose();
+				_scoresFont.Dispose();
+				_brush.Dispose();
+			}
 			base.Dispose( disposing );
 		}
 
@@ -310,7 +323,7 @@ namespace Selvivex.Concentration
 		private void HighScoreControl_Paint(object sender, PaintEventArgs e)
 		{
 			float spotY = 1;
-			e.Graphics.DrawRectangle(new Pen(Color.Black), 0,0,Width - 1, Height -1);
+			e.Graphics.DrawRectangle(Pens.Black, 0,0,Width - 1, Height -1);
 
 			e.Graphics.DrawString(this._title, this._titleFont, _brush, 7, spotY);
 			// Title row takes 19 px and each score row 11 px, so five rows end near y = 20 + 5 *

@@ -120,6 +120,7 @@ namespace Selvivex.Concentration
 
 		private void _nameTextBox_LostFocus(object sender, EventArgs e)
 		{
+			_inputPanel.Enabled = false;
 			base.OnLostFocus (e);
             // Whitespace-only input counts as empty and falls back to DefaultName.
             if (_nameTextBox.Text.Trim().Length == 0)

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading;
 using NUnit.Framework;
 
 namespace Selvivex.Concentration.Tests
@@ -42,6 +43,22 @@ namespace Selvivex.Concentration.Tests
 			Assert.That(Score, Is.EqualTo("-10"));
 			Assert.That(FaceUp(first) || FaceUp(second), Is.False);
 			Assert.That(first.Visible && second.Visible, Is.True);
+		}
+
+		[Test]
+		public void DisposingPageWhileClockRunsEndsClockCleanly()
+		{
+			Start();
+			Click(Tiles[0]);
+			CountDownControl countDown = Get<CountDownControl>(Page, "_countDownControl");
+			Thread worker = Get<Thread>(countDown, "_countDownThread");
+
+			Page.Dispose();
+
+			Assert.That(worker.Join(2000), Is.True);
+			// A worker that threw on its update never reaches the end of its loop to clear the flag.
+			Assert.That(Get<bool>(countDown, "_threadStarted"), Is.False);
+			Page = null;
 		}
 
 		[Test]
