@@ -232,7 +232,7 @@ namespace Selvivex.Concentration
 			strAbout += @"http://www.northwindmobile.example";
 
 			// The text is shown in a plain message box rather than a dialog of its own.
-			MessageBox.Show(strAbout.ToString(), "About");
+			MessageBox.Show(strAbout, "About");
 		}
 		#endregion
 

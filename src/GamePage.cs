@@ -464,7 +464,7 @@ namespace Selvivex.Concentration
 				
 				// Display the dialog
 				NameDialog dialog = new NameDialog();
-				dialog.Message = message.ToString();
+				dialog.Message = message;
 				dialog.Text = title;
 				dialog.ShowDialog();
 
