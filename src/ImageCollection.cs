@@ -108,8 +108,8 @@ namespace Selvivex.Concentration
 			// the same index, so the picture and its details always match.
 			int randomNum =  RandomImage._randomNumberGenerator.Next(numRandomBackgrounds + 1);
 
-			backgroundDetails = GetImage((Image) (ImageCollection.Image.CoveredPicDetails1 + randomNum));
-			return GetImage((Image) (ImageCollection.Image.CoveredPic1 + randomNum));
+			backgroundDetails = GetImage(ImageCollection.Image.CoveredPicDetails1 + randomNum);
+			return GetImage(ImageCollection.Image.CoveredPic1 + randomNum);
 		}
 
 		#endregion
