@@ -103,10 +103,10 @@ namespace Selvivex.Concentration
 
 		public Bitmap GetRandomBackground(out Bitmap backgroundDetails)
 		{
-			const int numRandomBackgrounds = 4;
+			const int lastRandomBackground = 4;
 			// Next(5) returns 0 to 4, matching the five covered pictures. The detail image uses
 			// the same index, so the picture and its details always match.
-			int randomNum =  RandomImage._randomNumberGenerator.Next(numRandomBackgrounds + 1);
+			int randomNum =  RandomImage._randomNumberGenerator.Next(lastRandomBackground + 1);
 
 			backgroundDetails = GetImage(ImageCollection.Image.CoveredPicDetails1 + randomNum);
 			return GetImage(ImageCollection.Image.CoveredPic1 + randomNum);
