@@ -171,7 +171,7 @@ namespace Selvivex.Concentration
 		/// <summary>
 		/// Get the number of ticks since the starting tick count.
 		/// </summary>
-		/// <returns>The number of elepased tile ticks.</returns>
+		/// <returns>The number of elapsed ticks.</returns>
 		protected int GetElapsedTicks() 
 		{
 			int elapsedTicks = 0;

@@ -18,7 +18,7 @@ namespace Selvivex.Concentration
 	public class HighScoreControl : System.Windows.Forms.Panel
 	{
 		public const int MaxHighScores = 5;
-		public const int MaxHightScoreNameLength = 10;
+		public const int MaxHighScoreNameLength = 10;
 		string _highScoreFileName;
 		string _backupHighScoreFileName;
 		string _highScoreFileNamePath;

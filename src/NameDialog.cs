@@ -39,7 +39,7 @@ namespace Selvivex.Concentration
 
         /// <summary>
         /// Trimmed, so surrounding spaces never reach the score table. MaxLength keeps it to
-        /// MaxHightScoreNameLength characters.
+        /// MaxHighScoreNameLength characters.
         /// </summary>
         public string Name
         {
@@ -82,7 +82,7 @@ namespace Selvivex.Concentration
 			// _nameTextBox
 			// 
 			this._nameTextBox.Location = new System.Drawing.Point(32, 128);
-			this._nameTextBox.MaxLength = HighScoreControl.MaxHightScoreNameLength;
+			this._nameTextBox.MaxLength = HighScoreControl.MaxHighScoreNameLength;
 			this._nameTextBox.Text = NameDialog.DefaultName;
 			this._nameTextBox.KeyDown += new KeyEventHandler(_nameTextBox_KeyDown);
 			this._nameTextBox.GotFocus += new EventHandler(_nameTextBox_GotFocus);
