@@ -79,6 +79,11 @@ namespace Selvivex.Concentration
 		/// </summary>
 		protected override void Dispose( bool disposing )
 		{
+			// The game page is only hidden between games, so it goes with this window.
+			if(disposing)
+			{
+				_gamePage.Dispose();
+			}
 			base.Dispose( disposing );
 		}
 

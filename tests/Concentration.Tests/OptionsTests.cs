@@ -63,5 +63,18 @@ namespace Selvivex.Concentration.Tests
 			Assert.That(Page.IsDisposed && Main.IsDisposed, Is.True);
 			Page = null;
 		}
+
+		[Test]
+		public void ClosingMainWindowAfterGameDisposesPage()
+		{
+			Start();
+			Answer(DialogResult.Yes);
+			Page.Close();
+
+			Main.Close();
+
+			Assert.That(Main.IsDisposed && Page.IsDisposed, Is.True);
+			Page = null;
+		}
 	}
 }
